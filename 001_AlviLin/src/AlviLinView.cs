@@ -88,12 +88,12 @@ namespace AlviLin
             }
             // Tries the startup folder, then its parent and grandparent, matching a bin\Debug or
             // bin\Release run.
-            path=path.Substring(0,path.LastIndexOf("\\"));//on sort du dossier debug ou release
+            path=path.Substring(0,path.LastIndexOf(System.IO.Path.DirectorySeparatorChar));//on sort du dossier debug ou release
             if(System.IO.File.Exists(path+"\\"+strFileName))
             {
                 return new OpenGLTexture2D(path+"\\"+strFileName);
             }
-            path=path.Substring(0,path.LastIndexOf("\\"));//on sort du dossier bin
+            path=path.Substring(0,path.LastIndexOf(System.IO.Path.DirectorySeparatorChar));//on sort du dossier bin
             if(System.IO.File.Exists(path+"\\"+strFileName))
             {
                 return new OpenGLTexture2D(path+"\\"+strFileName);

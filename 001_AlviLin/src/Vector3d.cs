@@ -125,8 +125,8 @@ namespace AlviLin
 
         public Vector3d closestPointOnLine(Vector3d vA, Vector3d vB, Vector3d vPoint)
         {
-            Vector3d vVector1 = vA.vector(vPoint);
-            Vector3d vVector2 = vA.vector(vB);
+            Vector3d vVector1 = vPoint.vector(vA);
+            Vector3d vVector2 = vB.vector(vA);
            
             vVector2.normalize();
             
@@ -310,7 +310,7 @@ namespace AlviLin
             if(classification == 1) //INTERSECTS
             {
                 Vector3d vOffset = new Vector3d(vNormal.X * d, vNormal.Y * d, vNormal.Z * d);
-                Vector3d vPosition = vOffset.vector(vCenter);
+                Vector3d vPosition = vCenter.vector(vOffset);
                 if(insidePolygon(vPosition, vPolygon, vertexCount))
                 {
                     return true;

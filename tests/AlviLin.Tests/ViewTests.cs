@@ -1,0 +1,115 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using AlviLin;
+using CsGL.OpenGL;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AlviLin.Tests
+{
+    // Une vue qui dessine les formes et lit le pixel central avant l'echange des tampons.
+    public class ShapesView : AlviLinView
+    {
+        [DllImport("libGL.so.1")] static extern void glReadPixels(int x, int y, int w, int h, uint format, uint type, byte[] data);
+
+        public bool initialised;
+        public Shape3d shape;
+        public byte[] centre = new byte[4];
+
+        public ShapesView() : base("Georgia", 12) { }
+
+        protected override void InitGLContext()
+        {
+            base.InitGLContext();
+            initialised = true;
+        }
+
+        public override void glDraw()
+        {
+            OpenGL.glClear(OpenGL.GL_COLOR_BUFFER_BIT | OpenGL.GL_DEPTH_BUFFER_BIT);
+            OpenGL.glLoadIdentity();
+            GLU.gluLookAt(0, 0, 8, 0, 0, 0, 0, 1, 0);
+            shape?.draw();
+            glReadPixels(Width / 2, Height / 2, 1, 1, OpenGL.GL_RGBA, OpenGL.GL_UNSIGNED_BYTE, centre);
+        }
+
+        public void Press(Keys k, bool down)
+        {
+            if (down) OnKeyDown(new KeyEventArgs(k)); else OnKeyUp(new KeyEventArgs(k));
+        }
+
+        // Montre la vue dans une fenetre, dessine une fois et rend la fenetre.
+        public Form Show(int w = 200, int h = 150)
+        {
+            Form form = new Form { ClientSize = new System.Drawing.Size(w, h) };
+            Dock = DockStyle.Fill;
+            form.Controls.Add(this);
+            form.Show();
+            Application.DoEvents();
+            Refresh();
+            return form;
+        }
+    }
+
+    public class ViewTests
+    {
+        [Fact]
+        public void ShownViewGetsItsContextAndDrawsTheShapesLitAndFogged()
+        {
+            ShapesView view = new ShapesView();
+            using (Form form = view.Show())
+            {
+                Assert.True(view.initialised);
+                // fond gris 0.2 sans forme
+                Assert.InRange(view.centre[0], 50, 52);
+                foreach (Shape3d s in new Shape3d[] { new Cube(1, 1, 1, 2), new Sphere(1, 16, 16), new Teapot(1),
+                    new Tetrahedron(1), new Octahedron(1), new Dodecahedron(0.5f), new Icosahedron(1),
+                    new Donut(0.3, 1, 8, 16) { AngleX = 90 }, new Cylinder(1, 1, 2, 8, 2) { AngleX = 90, Position = new Vector3d(0, 1, 0) }, new Disk(0, 1, 8, 2) })
+                {
+                    view.shape = s;
+                    view.Refresh();
+                    Assert.True(view.centre[0] != 51 || view.centre[1] != 51, s.GetType().Name);
+                }
+            }
+        }
+
+        [Fact]
+        public void KeysAreHeldBetweenKeyDownAndKeyUp()
+        {
+            ShapesView view = new ShapesView();
+            view.Press(Keys.Up, true);
+            Assert.True(view.keys[(int)Keys.Up]);
+            view.Press(Keys.Up, false);
+            Assert.False(view.keys[(int)Keys.Up]);
+        }
+
+        [Fact]
+        public void FpsCountIsScaledToOneSecondAndRestarts()
+        {
+            ShapesView view = new ShapesView();
+            view.FPSCount = 45;
+            Assert.Equal(30, view.CalculateFPSCount(1500));
+            Assert.Equal(0, view.FPSCount);
+        }
+
+        [Fact]
+        public void AnimateNextFrameIsDueOncePerFramePeriod()
+        {
+            ShapesView view = new ShapesView();
+            Assert.True(view.AnimateNextFrame(60));
+            Assert.False(view.AnimateNextFrame(60));
+            Thread.Sleep(60);
+            Assert.True(view.AnimateNextFrame(60));
+        }
+
+        [Fact]
+        public void LoadTextureOfAMissingFileThrows()
+        {
+            ShapesView view = new ShapesView();
+            Assert.Throws<System.IO.FileNotFoundException>(() => view.LoadTexture("absente.bmp"));
+        }
+    }
+}
