@@ -15,9 +15,17 @@ namespace AlviLin.Tests
     {
         [DllImport("libGL.so.1")] static extern void glReadPixels(int x, int y, int w, int h, uint format, uint type, byte[] data);
 
+        // Le pixel central du tampon de dessin.
+        public static byte[] Centre(Control c)
+        {
+            byte[] pixel = new byte[4];
+            glReadPixels(c.Width / 2, c.Height / 2, 1, 1, OpenGL.GL_RGBA, OpenGL.GL_UNSIGNED_BYTE, pixel);
+            return pixel;
+        }
+
         public bool initialised;
         public Shape3d shape;
-        public byte[] centre = new byte[4];
+        public byte[] centre;
 
         public ShapesView() : base("Georgia", 12) { }
 
@@ -33,7 +41,7 @@ namespace AlviLin.Tests
             OpenGL.glLoadIdentity();
             GLU.gluLookAt(0, 0, 8, 0, 0, 0, 0, 1, 0);
             shape?.draw();
-            glReadPixels(Width / 2, Height / 2, 1, 1, OpenGL.GL_RGBA, OpenGL.GL_UNSIGNED_BYTE, centre);
+            centre = Centre(this);
         }
 
         public void Press(Keys k, bool down)
@@ -42,14 +50,14 @@ namespace AlviLin.Tests
         }
 
         // Montre la vue dans une fenetre, dessine une fois et rend la fenetre.
-        public Form Show(int w = 200, int h = 150)
+        public static Form Shown(Control view)
         {
-            Form form = new Form { ClientSize = new System.Drawing.Size(w, h) };
-            Dock = DockStyle.Fill;
-            form.Controls.Add(this);
+            Form form = new Form { ClientSize = new System.Drawing.Size(200, 150) };
+            view.Dock = DockStyle.Fill;
+            form.Controls.Add(view);
             form.Show();
             Application.DoEvents();
-            Refresh();
+            view.Refresh();
             return form;
         }
     }
@@ -60,7 +68,7 @@ namespace AlviLin.Tests
         public void ShownViewGetsItsContextAndDrawsTheShapesLitAndFogged()
         {
             ShapesView view = new ShapesView();
-            using (Form form = view.Show())
+            using (Form form = ShapesView.Shown(view))
             {
                 Assert.True(view.initialised);
                 // fond gris 0.2 sans forme
