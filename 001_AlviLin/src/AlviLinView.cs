@@ -209,6 +209,7 @@ namespace AlviLin
             OpenGL.glPushAttrib(OpenGL.GL_ENABLE_BIT);
             OpenGL.glEnable(OpenGL.GL_TEXTURE_2D);
             OpenGL.glDisable(OpenGL.GL_DEPTH_TEST);
+            OpenGL.glDisable(OpenGL.GL_LIGHTING);
             OpenGL.glBlendFunc(OpenGL.GL_SRC_ALPHA, OpenGL.GL_ONE);
             OpenGL.glEnable(OpenGL.GL_BLEND);
 

@@ -25,6 +25,8 @@ namespace AlviLin.Tests
 
         public bool initialised;
         public Shape3d shape;
+        public OpenGLTexture2D blur;
+        public bool radial;
         public byte[] centre;
 
         public ShapesView() : base("Georgia", 12) { }
@@ -39,8 +41,19 @@ namespace AlviLin.Tests
         {
             OpenGL.glClear(OpenGL.GL_COLOR_BUFFER_BIT | OpenGL.GL_DEPTH_BUFFER_BIT);
             OpenGL.glLoadIdentity();
+            OpenGL.glBindTexture(OpenGL.GL_TEXTURE_2D, 0);
             GLU.gluLookAt(0, 0, 8, 0, 0, 0, 0, 1, 0);
             shape?.draw();
+            if (blur != null)
+            {
+                // l'image est copiee dans la texture puis posee sur elle-meme, quelles que soient la derniere
+                // matiere et la derniere normale
+                OpenGL.glNormal3fv(new float[] { 0, 0, -1 });
+                OpenGL.glMaterialfv(OpenGL.GL_FRONT, OpenGL.GL_AMBIENT, new float[] { 0, 0, 0, 1 });
+                blur.Bind();
+                OpenGL.glCopyTexImage2D(OpenGL.GL_TEXTURE_2D, 0, OpenGL.GL_RGBA, 0, 0, Width, Height, 0);
+                if (radial) RenderRadialBlur(ref blur, 10, 0.02f); else RenderMotionBlur(ref blur);
+            }
             centre = Centre(this);
         }
 
@@ -81,6 +94,24 @@ namespace AlviLin.Tests
                     view.Refresh();
                     Assert.True(view.centre[0] != 51 || view.centre[1] != 51, s.GetType().Name);
                 }
+            }
+        }
+
+        [Fact]
+        public void MotionAndRadialBlurAddTheCopiedFrameOverIt()
+        {
+            ShapesView view = new ShapesView { shape = new Cube(1, 1, 1, 1) };
+            string picture = System.IO.Path.Combine(TestFiles.Folder(), "blur.bmp");
+            TestFiles.Picture(picture, System.Drawing.Color.Black);
+            using (Form form = ShapesView.Shown(view))
+            {
+                byte plain = view.centre[0];
+                view.blur = new OpenGLTexture2D(picture);
+                view.Refresh();
+                Assert.True(view.centre[0] > plain + 20, "motion " + plain + " " + view.centre[0]);
+                view.radial = true;
+                view.Refresh();
+                Assert.True(view.centre[0] > plain + 20, "radial " + plain + " " + view.centre[0]);
             }
         }
 
