@@ -71,8 +71,8 @@ public class CQuake3BSP
 
         // entete : "IBSP", la version, puis 17 lumps (offset, longueur)
         byte[] header = new byte[8 + kMaxLumps * 8];
-        int lu = m_FilePointer.Read(header, 0, header.Length);
-        if (lu < header.Length || header[0] != 'I' || header[1] != 'B' || header[2] != 'S' || header[3] != 'P'
+        m_FilePointer.Read(header, 0, header.Length);
+        if (header[0] != 'I' || header[1] != 'B' || header[2] != 'S' || header[3] != 'P'
             || BitConverter.ToInt32(header, 4) != 46)
         {
             string tmp = "Invalid file format (not IBSP version 46): " + strFileName;

@@ -44,7 +44,6 @@ namespace CsGL.OpenGL
 		public const uint GL_SHININESS = 0x1601;
 		public const uint GL_MODELVIEW = 0x1700;
 		public const uint GL_PROJECTION = 0x1701;
-		public const uint GL_RGB = 0x1907;
 		public const uint GL_RGBA = 0x1908;
 		public const uint GL_LINE = 0x1B01;
 		public const uint GL_FILL = 0x1B02;
