@@ -174,13 +174,14 @@ namespace AlviLin
 
         public void RenderMotionBlur(ref OpenGLTexture2D tID)
         {
-            // GL_ENABLE_BIT restores enable flags only, so the additive blend function stays set
-            // after return.
+            // The previous frame is laid at alpha 0.9 over the new one, which keeps 0.1 of it.
+            // GL_ENABLE_BIT restores enable flags only, so the blend function stays set after
+            // return.
             OpenGL.glPushAttrib(OpenGL.GL_ENABLE_BIT);
             OpenGL.glPushMatrix();
             OpenGL.glDisable(OpenGL.GL_DEPTH_TEST);
             OpenGL.glDisable(OpenGL.GL_LIGHTING);
-            OpenGL.glBlendFunc(OpenGL.GL_SRC_ALPHA, OpenGL.GL_ONE);
+            OpenGL.glBlendFunc(OpenGL.GL_SRC_ALPHA, OpenGL.GL_ONE_MINUS_SRC_ALPHA);
             OpenGL.glEnable(OpenGL.GL_BLEND);
 
             tID.Bind();

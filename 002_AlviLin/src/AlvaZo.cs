@@ -313,9 +313,10 @@ public class AlvaZo: AlviLinView
         float t = ReturnCurrentTime(ref pModel, nextFrame);
 
 
-        // Saves every attribute so the depth, cull, polygon mode, line width and colour changes
+        // Saves every attribute so the lighting, depth, cull, polygon mode, line width and colour changes
         // below do not leak into later drawing.
         GL.glPushAttrib(GL.GL_ALL_ATTRIB_BITS);
+        GL.glDisable(GL.GL_LIGHTING);
         GL.glDepthFunc(GL.GL_LESS);
 
         GL.glDisable(GL.GL_BLEND);
@@ -512,6 +513,7 @@ public class AlvaZo: AlviLinView
 	{
         int j = map.m_numOfFaces;
         GL.glPushAttrib(GL.GL_ALL_ATTRIB_BITS);
+        GL.glDisable(GL.GL_LIGHTING);
 
         if(this.TexGMap)
         {

@@ -322,9 +322,9 @@ namespace AlviLin
                     {
                         int strLastNameLen = strLastName.Length;
                         strLastName.CopyTo(0, animation.strName, 0, strLastNameLen);
-                        // endFrame is the index of the frame that broke the run, one past the last
-                        // frame of that animation.
-                        animation.endFrame = i;
+                        // endFrame is one past the last frame of that animation: the frame that
+                        // broke the run, or past the file's last frame when that one continues it.
+                        animation.endFrame = strCurrentName == strLastName ? i + 1 : i;
 
 
                         pModel.pAnimations.Add(animation);

@@ -20,6 +20,7 @@ namespace CsGL.OpenGL
 		public const uint GL_LESS = 0x0201;
 		public const uint GL_LEQUAL = 0x0203;
 		public const uint GL_SRC_ALPHA = 0x0302;
+		public const uint GL_ONE_MINUS_SRC_ALPHA = 0x0303;
 		public const uint GL_FRONT = 0x0404;
 		public const uint GL_BACK = 0x0405;
 		public const uint GL_EXP2 = 0x0801;

@@ -79,22 +79,22 @@ namespace AlviLin.Tests
             Assert.True(p.position.equal(new Vector3d(150, 31, 45)));
         }
 
-        // Moteur qui dessine la salle vue du sud, en simple ou en cel shading, puis le perso.
+        // Moteur qui dessine la salle vue du sud, en simple ou en cel shading, puis le perso, son triangle de dos.
         class RoomView : AlvaZo
         {
             public CQuake3BSP map;
             public Perso perso;
             public Camera camera = new Camera();
-            public byte[] centre;
+            public byte[] centre, mapFrame, frame;
 
             protected override void InitGLContext()
             {
                 base.InitGLContext();
                 // le brouillard de la vue est fait pour des formes de quelques unites ; la camera est a 100
-                CsGL.OpenGL.GL.glFogf(CsGL.OpenGL.GL.GL_FOG_DENSITY, 0.002f);
+                CsGL.OpenGL.GL.glFogf(CsGL.OpenGL.GL.GL_FOG_DENSITY, 0.001f);
                 string dir;
                 map = Room(out dir);
-                perso = At(0, 0, -50, 0);
+                perso = At(0, 0, -50, (float)System.Math.PI);
                 InitMd2(ref perso.g_3DModel, TestFiles.Md2(Path.Combine(dir, "box.md2"), 8, "stand01", "stand02", "run01", "run02"), "");
                 perso.texture_MD2 = new CsGL.OpenGL.OpenGLTexture2D(Path.Combine(dir, "sol.bmp"));
                 camera.setValue(perso.position, 0, 0);
@@ -107,8 +107,21 @@ namespace AlviLin.Tests
                 camera.look();
                 if (celSMap) DrawCelShading(ref map); else Draw(ref map, ref camera.position);
                 centre = ShapesView.Centre(this);
+                mapFrame = ShapesView.Frame(this);
                 Draw(ref perso);
+                frame = ShapesView.Frame(this);
             }
+        }
+
+        // Vrai si un pixel du tampon, pris parmi ceux qui different de under s'il est donne, a la couleur
+        // (r, g, b) a 5 pres.
+        static bool Shows(byte[] frame, byte[] under, int r, int g, int b)
+        {
+            for (int i = 0; i < frame.Length; i += 4)
+                if ((under == null || frame[i] != under[i] || frame[i + 1] != under[i + 1] || frame[i + 2] != under[i + 2])
+                    && System.Math.Abs(frame[i] - r) <= 5 && System.Math.Abs(frame[i + 1] - g) <= 5 && System.Math.Abs(frame[i + 2] - b) <= 5)
+                    return true;
+            return false;
         }
 
         [Fact]
@@ -119,18 +132,37 @@ namespace AlviLin.Tests
             {
                 byte[] plain = view.centre;
                 Assert.NotEqual(new byte[] { 51, 51, 51, 255 }, plain);
-                view.celSMap = true;
+                // l'horloge du modele est menee par lastTime : dans l'avenir, aucun cadre n'est du
+                long now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
+                view.lastTime = now + 3600000;
+                view.celSMap = view.celSPerso = true;
                 view.Refresh();
                 Assert.NotEqual(new byte[] { 51, 51, 51, 255 }, view.centre);
                 Assert.NotEqual(plain, view.centre);
+                // cel shading : contours noirs et remplissage a la couleur de la texture, sans eclairage
+                // (orange 255, 165, 0), pour la carte puis pour le perso
+                Assert.True(Shows(view.mapFrame, null, 0, 0, 0), "contour de la carte");
+                Assert.True(Shows(view.mapFrame, null, 255, 165, 0), "remplissage de la carte");
+                Assert.True(Shows(view.frame, view.mapFrame, 0, 0, 0), "contour du perso");
+                Assert.True(Shows(view.frame, view.mapFrame, 255, 165, 0), "remplissage du perso");
 
                 // stand : cadres 0 et 1 ; un cadre passe toutes les 200 ms, puis retour au debut
                 Assert.Equal(1, view.perso.g_3DModel.currentFrame);
                 view.Refresh();
                 Assert.Equal(1, view.perso.g_3DModel.currentFrame);
-                System.Threading.Thread.Sleep(250);
+                view.lastTime = now - 1000;
                 view.Refresh();
                 Assert.Equal(0, view.perso.g_3DModel.currentFrame);
+
+                // run, la derniere animation : cadres 2 et 3, le dernier compris
+                view.perso.g_3DModel.currentAnim = 1;
+                view.perso.g_3DModel.currentFrame = 2;
+                view.lastTime = now - 1000;
+                view.Refresh();
+                Assert.Equal(3, view.perso.g_3DModel.currentFrame);
+                view.lastTime = now - 1000;
+                view.Refresh();
+                Assert.Equal(2, view.perso.g_3DModel.currentFrame);
             }
         }
 

@@ -29,6 +29,7 @@ namespace AlviLin.Tests
             Assert.Equal(2, model.pAnimations[0].endFrame);
             Assert.Equal("run", new string(model.pAnimations[1].strName).TrimEnd('\0'));
             Assert.Equal(2, model.pAnimations[1].startFrame);
+            Assert.Equal(model.numOfObjects, model.pAnimations[1].endFrame);
 
             Assert.Equal(1, model.numOfMaterials);
             Assert.Equal("skin.bmp", new string(model.pMaterials[0].strFile).TrimEnd('\0'));

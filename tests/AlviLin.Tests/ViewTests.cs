@@ -1,6 +1,6 @@
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using AlviLin;
 using CsGL.OpenGL;
@@ -21,6 +21,14 @@ namespace AlviLin.Tests
             byte[] pixel = new byte[4];
             glReadPixels(c.Width / 2, c.Height / 2, 1, 1, OpenGL.GL_RGBA, OpenGL.GL_UNSIGNED_BYTE, pixel);
             return pixel;
+        }
+
+        // Le tampon de dessin entier, quatre octets par pixel.
+        public static byte[] Frame(Control c)
+        {
+            byte[] pixels = new byte[c.Width * c.Height * 4];
+            glReadPixels(0, 0, c.Width, c.Height, OpenGL.GL_RGBA, OpenGL.GL_UNSIGNED_BYTE, pixels);
+            return pixels;
         }
 
         public bool initialised;
@@ -46,13 +54,15 @@ namespace AlviLin.Tests
             shape?.draw();
             if (blur != null)
             {
-                // l'image est copiee dans la texture puis posee sur elle-meme, quelles que soient la derniere
-                // matiere et la derniere normale
+                // comme l'exemple : l'image precedente est posee sur celle-ci, puis l'image est copiee dans la
+                // texture et ses copies agrandies posees sur elle, quelles que soient la derniere matiere et
+                // la derniere normale
                 OpenGL.glNormal3fv(new float[] { 0, 0, -1 });
                 OpenGL.glMaterialfv(OpenGL.GL_FRONT, OpenGL.GL_AMBIENT, new float[] { 0, 0, 0, 1 });
+                if (!radial) RenderMotionBlur(ref blur);
                 blur.Bind();
                 OpenGL.glCopyTexImage2D(OpenGL.GL_TEXTURE_2D, 0, OpenGL.GL_RGBA, 0, 0, Width, Height, 0);
-                if (radial) RenderRadialBlur(ref blur, 10, 0.02f); else RenderMotionBlur(ref blur);
+                if (radial) RenderRadialBlur(ref blur, 10, 0.02f);
             }
             centre = Centre(this);
         }
@@ -98,7 +108,7 @@ namespace AlviLin.Tests
         }
 
         [Fact]
-        public void MotionAndRadialBlurAddTheCopiedFrameOverIt()
+        public void MotionBlurKeepsAStillSceneAndTrailsTheLastFramesRadialBlurAddsTheCopiedFrame()
         {
             ShapesView view = new ShapesView { shape = new Cube(1, 1, 1, 1) };
             string picture = System.IO.Path.Combine(TestFiles.Folder(), "blur.bmp");
@@ -107,8 +117,15 @@ namespace AlviLin.Tests
             {
                 byte plain = view.centre[0];
                 view.blur = new OpenGLTexture2D(picture);
+                // chaque image garde 0.9 de la precedente : une scene fixe ne monte pas
+                for (int i = 0; i < 80; i++)
+                    view.Refresh();
+                Assert.InRange(view.centre[0], plain - 6, plain + 6);
+                // sans la forme, l'image est encore surtout la precedente
+                view.shape = null;
                 view.Refresh();
-                Assert.True(view.centre[0] > plain + 20, "motion " + plain + " " + view.centre[0]);
+                Assert.InRange(view.centre[0], plain - (plain - 51) / 4, plain + 6);
+                view.shape = new Cube(1, 1, 1, 1);
                 view.radial = true;
                 view.Refresh();
                 Assert.True(view.centre[0] > plain + 20, "radial " + plain + " " + view.centre[0]);
@@ -137,11 +154,16 @@ namespace AlviLin.Tests
         [Fact]
         public void AnimateNextFrameIsDueOncePerFramePeriod()
         {
+            // l'horloge est menee par le champ de la vue : le dernier cadre dans l'avenir, puis une seconde avant
             ShapesView view = new ShapesView();
+            FieldInfo last = typeof(AlviLinView).GetField("ThelastTime", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.True(view.AnimateNextFrame(60));
+            float now = (float)last.GetValue(view);
+            last.SetValue(view, now + 3600);
             Assert.False(view.AnimateNextFrame(60));
-            Thread.Sleep(60);
+            last.SetValue(view, now - 1);
             Assert.True(view.AnimateNextFrame(60));
+            Assert.True((float)last.GetValue(view) >= now);
         }
 
         [Fact]
