@@ -313,8 +313,8 @@ public class AlvaZo: AlviLinView
         float t = ReturnCurrentTime(ref pModel, nextFrame);
 
 
-        // Saves every attribute so the lighting, depth, cull, polygon mode, line width and colour changes
-        // below do not leak into later drawing.
+        // Saves every attribute so the lighting, depth, cull, polygon mode, line width and colour
+        // changes below do not leak into later drawing.
         GL.glPushAttrib(GL.GL_ALL_ATTRIB_BITS);
         GL.glDisable(GL.GL_LIGHTING);
         GL.glDepthFunc(GL.GL_LESS);
