@@ -22,7 +22,9 @@ namespace AlviLin
         /// </summary>
         public bool[] keys = new bool[255]; //touche clavier (max 255 pour l'ASCII)
 
-        private float ThelastTime = 0f;
+        // Temps du dernier cadre en millisecondes du compteur, une seconde avant la creation pour
+        // que le premier cadre soit du.
+        private int ThelastTime = Environment.TickCount - 1000;
 
         public AlviLinView(string font, int size)
         {
@@ -158,12 +160,14 @@ namespace AlviLin
         public bool AnimateNextFrame(int desiredFrameRate)
         {
             float ElapsedTime=0;
-            float CurrentTime = Environment.TickCount * 0.001f;
+            int CurrentTime = Environment.TickCount;
             
-            ElapsedTime = CurrentTime - ThelastTime; 
+            // The millisecond difference is taken in int, so it stays exact and stays right when
+            // the counter wraps to negative.
+            ElapsedTime = unchecked(CurrentTime - ThelastTime) * 0.001f; 
             
-            // Times are in seconds; at 60 fps a frame is due once more than about 0.0167 s have
-            // passed since the last true.
+            // ElapsedTime is in seconds; at 60 fps a frame is due once more than about 0.0167 s
+            // have passed since the last true.
             if(ElapsedTime > ((float) 1.0 / desiredFrameRate)) 
             {
                 ThelastTime = CurrentTime;

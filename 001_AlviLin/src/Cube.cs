@@ -81,9 +81,9 @@ namespace AlviLin
 			GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
 			GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
 			
-			// Same vertex list fed to GL_LINES, so each consecutive pair becomes a segment;
-			// triangles of three vertices do not pair up, so edges drawn depend on list order.
-			OpenGL.glBegin(GL.GL_LINES);
+			// Same triangles as draw, each drawn as its three edges; the fill mode is put back after.
+			OpenGL.glPolygonMode(GL.GL_FRONT_AND_BACK, GL.GL_LINE);
+			OpenGL.glBegin(GL.GL_TRIANGLES);
 			
 			foreach (Vertice v in vertices) {
 				GL.glNormal3fv(v.normale.getValue());
@@ -92,6 +92,7 @@ namespace AlviLin
 			}
 			
 			OpenGL.glEnd();
+			OpenGL.glPolygonMode(GL.GL_FRONT_AND_BACK, GL.GL_FILL);
 
 			OpenGL.glPopMatrix();
 		}

@@ -34,6 +34,11 @@ namespace AlviLin
 			GLU.gluQuadricNormals(ptr, GLU.GLU_SMOOTH);
 		}
 
+		// La quadrique native est liberee avec la forme.
+		~Cylinder(){
+			GLU.gluDeleteQuadric(ptr);
+		}
+
 		public override void draw(){
 			OpenGL.glPushMatrix();
 
@@ -68,9 +73,10 @@ namespace AlviLin
 			GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
 			GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
 						
-			// Identical to draw: the quadric's draw style is never changed here, so output matches
-			// solid rendering.
+			// The quadric is shared with draw, so its fill style is put back after the lines.
+			GLU.gluQuadricDrawStyle(ptr, GLU.GLU_LINE);
 			GLU.gluCylinder(ptr, radiusBase, radiusTop, height, slices, stacks);
+			GLU.gluQuadricDrawStyle(ptr, GLU.GLU_FILL);
 
 			OpenGL.glPopMatrix();
 		}

@@ -58,6 +58,11 @@ namespace AlviLin
 			GLU.gluQuadricNormals(ptr, GLU.GLU_SMOOTH);
 		}
 
+		// La quadrique native est liberee avec la forme.
+		~Disk(){
+			GLU.gluDeleteQuadric(ptr);
+		}
+
 		public override void draw(){
 
 			OpenGL.glPushMatrix();
@@ -98,10 +103,11 @@ namespace AlviLin
 
 		
 
-			// Same GLU call as draw, so the wire version renders with the quadric's current fill
-			// style.
+			// Same GLU call as draw in line style; the quadric's fill style is put back after.
+			GLU.gluQuadricDrawStyle(ptr, GLU.GLU_LINE);
 			if (partial) GLU.gluPartialDisk(ptr ,radiusBase, radiusTop, slices, stacks, angle1 ,angle2);
 			else GLU.gluDisk(ptr, radiusBase, radiusTop, slices, stacks);
+			GLU.gluQuadricDrawStyle(ptr, GLU.GLU_FILL);
 
 			OpenGL.glPopMatrix();
 		}	

@@ -22,7 +22,13 @@ namespace AlviLin
             // ignores these settings.
             GLU.gluQuadricTexture(this.ptr, 1);
             GLU.gluQuadricNormals(this.ptr, 100000);
-            GLU.gluQuadricDrawStyle(this.ptr, 2);
+            GLU.gluQuadricDrawStyle(this.ptr, GLU.GLU_FILL);
+        }
+
+        // La quadrique native est liberee avec la forme.
+        ~Sphere()
+        {
+            GLU.gluDeleteQuadric(this.ptr);
         }
 
         public override void draw()

@@ -398,12 +398,11 @@ public class AlvaZo: AlviLinView
 	{
         // Frames switch at 5 per second, that is every 200 ms.
         long Fps = 5;
-        long time = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+        long time = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;
         elapsedTime = time - lastTime;
         long interpolation = 1000 / Fps;
-        // Integer division, so t is 0 below 200 ms and 1 from then on, clamped below; the blend
-        // never yields a fractional value.
-        long t = elapsedTime / interpolation;
+        // Fraction of the 200 ms period gone, clamped to 1 below: 100 ms gives 0.5.
+        float t = (float)elapsedTime / interpolation;
         // Once 200 ms have passed, the pending frame becomes current and the clock restarts.
         if (elapsedTime >= (1.0f / Fps) * 1000)
         {
@@ -507,7 +506,7 @@ public class AlvaZo: AlviLinView
     }
 
 	/// <summary>
-	/// Same two-pass outline as the model version, but over all faces, not just type 1.
+	/// Same two-pass outline as the model version, over the type 1 faces that Draw draws.
 	/// </summary>
 	public void DrawCelShading(ref CQuake3BSP map)
 	{
@@ -534,6 +533,8 @@ public class AlvaZo: AlviLinView
 
         while (j-- > 0)
         {
+            if (map.m_pFaces[j].type != 1)
+                continue;
             if (map.m_textures[map.m_pFaces[j].textureID] != null)
             {
                 map.m_textures[map.m_pFaces[j].textureID].Bind();
@@ -568,7 +569,8 @@ public class AlvaZo: AlviLinView
         j = map.m_numOfFaces;
         while (j-- > 0)
         {
-
+            if (map.m_pFaces[j].type != 1)
+                continue;
             GL.glBegin(GL.GL_TRIANGLE_FAN);
             for (int whichVertex = map.m_pFaces[j].startVertIndex;
                  whichVertex < map.m_pFaces[j].numOfVerts + map.m_pFaces[j].startVertIndex;

@@ -62,8 +62,8 @@ namespace AlviLin
 
         public Boolean ImportMD2(ref t3DModel pModel, ref String strFileName, ref String strTexture)
         {
-            // Open the MD2 file in binary
-            m_FilePointer = File.Open(strFileName, FileMode.Open, FileAccess.Read);
+            // Open the MD2 file in binary, if it exists
+            m_FilePointer = File.Exists(strFileName) ? File.Open(strFileName, FileMode.Open, FileAccess.Read) : null;
 
             // Make sure we have a valid file pointer (we found the file)
             if (m_FilePointer == null)
@@ -119,11 +119,20 @@ namespace AlviLin
                 return false;
             }
 
-            // Read in the model and animation data
-            ReadMD2Data();
+            try
+            {
+                // Read in the model and animation data
+                ReadMD2Data();
 
-            // Convert the data to our data structures
-            ConvertDataStructures(ref pModel);
+                // Convert the data to our data structures
+                ConvertDataStructures(ref pModel);
+            }
+            catch
+            {
+                // A truncated or inconsistent file still has its stream closed
+                CleanUp();
+                throw;
+            }
 
             // An empty strTexture means no material is added, and numOfMaterials stays 0.
             if (strTexture.ToString().Length > 0)
@@ -339,6 +348,15 @@ namespace AlviLin
 
                     //Set the start frame of the new animation
                     animation.startFrame = (nFrameValue - 1) + i;
+                }
+
+                // A last frame that starts a new name is an animation of its own
+                if (strCurrentName != strLastName && i == pModel.numOfObjects - 1)
+                {
+                    strCurrentName.CopyTo(0, animation.strName, 0, strCurrentName.Length);
+                    animation.endFrame = i + 1;
+                    pModel.pAnimations.Add(animation);
+                    pModel.numOfAnimations++;
                 }
 
                 // Store the current frame's name into our strLastName to do our compare for the next frame

@@ -23,6 +23,7 @@ namespace CsGL.OpenGL
 		public const uint GL_ONE_MINUS_SRC_ALPHA = 0x0303;
 		public const uint GL_FRONT = 0x0404;
 		public const uint GL_BACK = 0x0405;
+		public const uint GL_FRONT_AND_BACK = 0x0408;
 		public const uint GL_EXP2 = 0x0801;
 		public const uint GL_CULL_FACE = 0x0B44;
 		public const uint GL_LIGHTING = 0x0B50;

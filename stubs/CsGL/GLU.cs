@@ -21,8 +21,11 @@ namespace CsGL.OpenGL
 		const string LIB = "libGLU.so.1";
 
 		public const uint GLU_SMOOTH = 100000;
+		public const uint GLU_LINE = 100011;
+		public const uint GLU_FILL = 100012;
 
 		[DllImport(LIB, EntryPoint = "gluNewQuadric")] static extern IntPtr NewQuadric();
+		[DllImport(LIB, EntryPoint = "gluDeleteQuadric")] static extern void DeleteQuadric(IntPtr q);
 		[DllImport(LIB, EntryPoint = "gluQuadricTexture")] static extern void QuadricTexture(IntPtr q, byte texture);
 		[DllImport(LIB, EntryPoint = "gluQuadricNormals")] static extern void QuadricNormals(IntPtr q, uint normal);
 		[DllImport(LIB, EntryPoint = "gluQuadricDrawStyle")] static extern void QuadricDrawStyle(IntPtr q, uint draw);
@@ -39,6 +42,7 @@ namespace CsGL.OpenGL
 			return new GLUquadric(NewQuadric());
 		}
 
+		public static void gluDeleteQuadric(GLUquadric q) { DeleteQuadric(q.handle); }
 		public static void gluQuadricTexture(GLUquadric q, byte texture) { QuadricTexture(q.handle, texture); }
 		public static void gluQuadricNormals(GLUquadric q, uint normal) { QuadricNormals(q.handle, normal); }
 		public static void gluQuadricDrawStyle(GLUquadric q, uint draw) { QuadricDrawStyle(q.handle, draw); }

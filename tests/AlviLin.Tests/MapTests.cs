@@ -133,7 +133,7 @@ namespace AlviLin.Tests
                 byte[] plain = view.centre;
                 Assert.NotEqual(new byte[] { 51, 51, 51, 255 }, plain);
                 // l'horloge du modele est menee par lastTime : dans l'avenir, aucun cadre n'est du
-                long now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
+                long now = System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerMillisecond;
                 view.lastTime = now + 3600000;
                 view.celSMap = view.celSPerso = true;
                 view.Refresh();
@@ -163,6 +163,18 @@ namespace AlviLin.Tests
                 view.lastTime = now - 1000;
                 view.Refresh();
                 Assert.Equal(2, view.perso.g_3DModel.currentFrame);
+
+                // 100 ms apres le dernier cadre, le perso est a mi-chemin du suivant
+                long before = System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerMillisecond;
+                view.lastTime = before - 100;
+                float t = view.ReturnCurrentTime(ref view.perso.g_3DModel, 3);
+                long after = System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerMillisecond;
+                Assert.InRange(t, 0.5f, System.Math.Min(1f, (after - before + 100) / 200f));
+
+                // le cel shading ne dessine, comme Draw, que les polygones : des patchs ne donnent rien
+                foreach (tBSPFace f in view.map.m_pFaces) f.type = 2;
+                view.Refresh();
+                Assert.False(Shows(view.mapFrame, null, 0, 0, 0), "contour d'un patch");
             }
         }
 

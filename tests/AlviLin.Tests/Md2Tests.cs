@@ -37,7 +37,7 @@ namespace AlviLin.Tests
         }
 
         [Fact]
-        public void ImportMD2RefusesAVersionOtherThan8WithAMessageBox()
+        public void ImportMD2RefusesAVersionOtherThan8AndAMissingFileWithAMessageBox()
         {
             string file = TestFiles.Md2(Path.Combine(TestFiles.Folder(), "v7.md2"), 7, "stand01");
             t3DModel model = new t3DModel();
@@ -46,6 +46,11 @@ namespace AlviLin.Tests
             Assert.True(TestFiles.ClosesMessageBox(() => new MD2_loader().ImportMD2(ref model, ref file, ref texture), out loaded));
             Assert.False(loaded);
             Assert.Empty(model.pObject);
+
+            // un fichier absent donne aussi une boite et false
+            file = Path.Combine(TestFiles.Folder(), "absent.md2");
+            Assert.True(TestFiles.ClosesMessageBox(() => new MD2_loader().ImportMD2(ref model, ref file, ref texture), out loaded));
+            Assert.False(loaded);
         }
     }
 }

@@ -34,8 +34,8 @@ namespace AlviLin.Tests
         public bool initialised;
         public Shape3d shape;
         public OpenGLTexture2D blur;
-        public bool radial;
-        public byte[] centre;
+        public bool radial, wire;
+        public byte[] centre, frame;
 
         public ShapesView() : base("Georgia", 12) { }
 
@@ -51,7 +51,7 @@ namespace AlviLin.Tests
             OpenGL.glLoadIdentity();
             OpenGL.glBindTexture(OpenGL.GL_TEXTURE_2D, 0);
             GLU.gluLookAt(0, 0, 8, 0, 0, 0, 0, 1, 0);
-            shape?.draw();
+            if (wire) shape?.drawWire(); else shape?.draw();
             if (blur != null)
             {
                 // comme l'exemple : l'image precedente est posee sur celle-ci, puis l'image est copiee dans la
@@ -65,6 +65,7 @@ namespace AlviLin.Tests
                 if (radial) RenderRadialBlur(ref blur, 10, 0.02f);
             }
             centre = Centre(this);
+            frame = Frame(this);
         }
 
         public void Press(Keys k, bool down)
@@ -87,6 +88,15 @@ namespace AlviLin.Tests
 
     public class ViewTests
     {
+        // Le nombre de pixels qui ne sont pas du fond gris.
+        static int Drawn(byte[] frame)
+        {
+            int n = 0;
+            for (int i = 0; i < frame.Length; i += 4)
+                if (frame[i] != 51 || frame[i + 1] != 51 || frame[i + 2] != 51) n++;
+            return n;
+        }
+
         [Fact]
         public void ShownViewGetsItsContextAndDrawsTheShapesLitAndFogged()
         {
@@ -103,6 +113,18 @@ namespace AlviLin.Tests
                     view.shape = s;
                     view.Refresh();
                     Assert.True(view.centre[0] != 51 || view.centre[1] != 51, s.GetType().Name);
+                }
+
+                // en fil de fer, le cylindre et le disque ne sont que des traits
+                foreach (Shape3d s in new Shape3d[] { new Cylinder(1, 1, 2, 8, 2) { AngleX = 90, Position = new Vector3d(0, 1, 0) }, new Disk(0, 1, 8, 2) })
+                {
+                    view.shape = s;
+                    view.Refresh();
+                    int solid = Drawn(view.frame);
+                    view.wire = true;
+                    view.Refresh();
+                    view.wire = false;
+                    Assert.True(Drawn(view.frame) < solid / 2, s.GetType().Name + " " + solid + " " + Drawn(view.frame));
                 }
             }
         }
@@ -158,12 +180,12 @@ namespace AlviLin.Tests
             ShapesView view = new ShapesView();
             FieldInfo last = typeof(AlviLinView).GetField("ThelastTime", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.True(view.AnimateNextFrame(60));
-            float now = (float)last.GetValue(view);
-            last.SetValue(view, now + 3600);
+            int now = (int)last.GetValue(view);
+            last.SetValue(view, now + 3600000);
             Assert.False(view.AnimateNextFrame(60));
-            last.SetValue(view, now - 1);
+            last.SetValue(view, now - 1000);
             Assert.True(view.AnimateNextFrame(60));
-            Assert.True((float)last.GetValue(view) >= now);
+            Assert.True((int)last.GetValue(view) - now >= 0);
         }
 
         [Fact]
