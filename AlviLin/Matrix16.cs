@@ -1,7 +1,7 @@
 namespace AlviLin
 {
 	/// <summary>
-	/// Description résumée de MAtrix16.
+	/// Description résumée de Matrix16.
 	/// </summary>
 
 	public class Matrix16
