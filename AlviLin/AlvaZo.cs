@@ -449,7 +449,7 @@ public class AlvaZo: AlviLinView
         GL.glTranslatef(p.position.X, p.position.Y + 23.0f, p.position.Z);
         // Converts the radian heading to degrees, minus 90 so the model's forward axis matches the
         // run direction.
-        GL.glRotatef(p.angleY * 180 / 3.1415927f - 90, 0, 1, 0);
+        GL.glRotatef(p.angleY * 180 / (float)Math.PI - 90, 0, 1, 0);
         if (celSPerso)
             AnimateMD2ModelCelShading(ref p.g_3DModel, ref p.texture_MD2);
         else

@@ -34,7 +34,7 @@ namespace AlviLin
             DemoStart = Environment.TickCount; //timer demarrer
 
             System.Drawing.Font police = new System.Drawing.Font(font, size);
-            this.font2D = new CsGL.OpenGL.GDITextureFont(police);
+            this.font2D = new GDITextureFont(police);
         }
 
         protected override void InitGLContext()
@@ -57,7 +57,7 @@ namespace AlviLin
             // The fog colour equals the clear colour, so distant objects fade into the background.
             // EXP2 at density 0.06 keeps e^-(0.06·z)² of the colour, about 70% at depth 10.
             Color FogColor = new Color(0.2f, 0.2f, 0.2f, 1.0f);
-            CsGL.OpenGL.GL.glFogfv(OpenGL.GL_FOG_COLOR, FogColor.getValue());          // Set Fog Color
+            OpenGL.glFogfv(OpenGL.GL_FOG_COLOR, FogColor.getValue());          // Set Fog Color
             OpenGL.glFogf(OpenGL.GL_FOG_DENSITY, 0.06f);              // How Dense Will The Fog Be
             OpenGL.glEnable(OpenGL.GL_FOG);                          // Enables GL_FOG
             
@@ -139,20 +139,20 @@ namespace AlviLin
         /// </summary>
         public void PerspectiveMode()
         {
-            OpenGL.glMatrixMode(5889);
+            OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
             OpenGL.glPopMatrix();
-            OpenGL.glMatrixMode(5888);
+            OpenGL.glMatrixMode(OpenGL.GL_MODELVIEW);
         }
         
         public void OrthoMode(int left, int top, int right, int bottom)
         {
             // Pushes the projection matrix and loads an identity modelview, so the caller's
             // modelview is lost. With top 0 and bottom Height, y grows downward in pixels.
-            OpenGL.glMatrixMode(5889);
+            OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
             OpenGL.glPushMatrix();
             OpenGL.glLoadIdentity();
             OpenGL.glOrtho(left, right, bottom, top, 0.0, 1.0);
-            OpenGL.glMatrixMode(5888);
+            OpenGL.glMatrixMode(OpenGL.GL_MODELVIEW);
             OpenGL.glLoadIdentity();
         }
 

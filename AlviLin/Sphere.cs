@@ -17,11 +17,11 @@ namespace AlviLin
             this.radius = r;
             this.slices = sl;
             this.stacks = st;
-            this.ptr = CsGL.OpenGL.GLU.gluNewQuadric();
+            this.ptr = GLU.gluNewQuadric();
             // Texture coordinates apply only to the quadric sphere in draw; drawWire uses GLUT and
             // ignores these settings.
             GLU.gluQuadricTexture(this.ptr, 1);
-            GLU.gluQuadricNormals(this.ptr, 100000);
+            GLU.gluQuadricNormals(this.ptr, GLU.GLU_SMOOTH);
             GLU.gluQuadricDrawStyle(this.ptr, GLU.GLU_FILL);
         }
 
@@ -41,10 +41,10 @@ namespace AlviLin
             OpenGL.glRotatef(this.AngleX, 1f, 0f, 0f);
             OpenGL.glRotatef(this.AngleY, 0f, 1f, 0f);
             OpenGL.glRotatef(this.AngleZ, 0f, 0f, 1f);
-            OpenGL.glMateriali(1028, 0x1601, this.Shine);
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1200, Ambient.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1201, Diffuse.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1202, Specular.getValue());
+            OpenGL.glMateriali(GL.GL_FRONT, GL.GL_SHININESS, this.Shine);
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_AMBIENT, Ambient.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
             GLU.gluSphere(ptr, radius, slices, stacks);
             OpenGL.glPopMatrix();
         }
@@ -55,10 +55,10 @@ namespace AlviLin
             OpenGL.glRotatef(this.AngleX, 1f, 0f, 0f);
             OpenGL.glRotatef(this.AngleY, 0f, 1f, 0f);
             OpenGL.glRotatef(this.AngleZ, 0f, 0f, 1f);
-            OpenGL.glMateriali(1028, 0x1601, this.Shine);
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1200, Ambient.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1201, Diffuse.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1202, Specular.getValue());
+            OpenGL.glMateriali(GL.GL_FRONT, GL.GL_SHININESS, this.Shine);
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_AMBIENT, Ambient.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
             GLUT.glutWireSphere(radius, slices, stacks);
             OpenGL.glPopMatrix();
         }

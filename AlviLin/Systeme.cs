@@ -32,7 +32,7 @@ internal class Systeme
             // Only X is taken from the particle; the rotation turns each quad to yy radians,
             // converted to degrees.
             GL.glTranslatef(part[i].position.X, 0, 0);
-            GL.glRotatef(yy * 180 / 3.1415927f, 0, 1, 0);
+            GL.glRotatef(yy * 180 / (float)System.Math.PI, 0, 1, 0);
             // count grows on every draw, giving respawns a different seed each time.
             part[i].draw(count++);
 

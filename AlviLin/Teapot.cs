@@ -23,14 +23,14 @@ namespace AlviLin
             OpenGL.glRotatef(this.AngleX, 1f, 0f, 0f);
             OpenGL.glRotatef(this.AngleY, 0f, 1f, 0f);
             OpenGL.glRotatef(this.AngleZ, 0f, 0f, 1f);
-            OpenGL.glMateriali(1028, 0x1601, this.Shine);
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1200, Ambient.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1201, Diffuse.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1202, Specular.getValue());
+            OpenGL.glMateriali(GL.GL_FRONT, GL.GL_SHININESS, this.Shine);
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_AMBIENT, Ambient.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
             // The attribute push/pop confines the disable below to the solid teapot; drawWire
             // leaves the caller's state untouched.
-            OpenGL.glPushAttrib(0xfffff);
-            OpenGL.glDisable(0xb44);
+            OpenGL.glPushAttrib(OpenGL.GL_ALL_ATTRIB_BITS);
+            OpenGL.glDisable(OpenGL.GL_CULL_FACE);
             GLUT.glutSolidTeapot(size);
             OpenGL.glPopAttrib();
             OpenGL.glPopMatrix();
@@ -42,10 +42,10 @@ namespace AlviLin
             OpenGL.glRotatef(this.AngleX, 1f, 0f, 0f);
             OpenGL.glRotatef(this.AngleY, 0f, 1f, 0f);
             OpenGL.glRotatef(this.AngleZ, 0f, 0f, 1f);
-            OpenGL.glMateriali(1028, 0x1601, this.Shine);
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1200, Ambient.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1201, Diffuse.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1202, Specular.getValue());
+            OpenGL.glMateriali(GL.GL_FRONT, GL.GL_SHININESS, this.Shine);
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_AMBIENT, Ambient.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
             GLUT.glutWireTeapot(size);
             OpenGL.glPopMatrix();
         }

@@ -22,10 +22,10 @@ namespace AlviLin
             OpenGL.glRotatef(this.AngleX, 1f, 0f, 0f);
             OpenGL.glRotatef(this.AngleY, 0f, 1f, 0f);
             OpenGL.glRotatef(this.AngleZ, 0f, 0f, 1f);
-            OpenGL.glMateriali(1028, 0x1601, this.Shine);
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1200, Ambient.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1201, Diffuse.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1202, Specular.getValue());
+            OpenGL.glMateriali(GL.GL_FRONT, GL.GL_SHININESS, this.Shine);
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_AMBIENT, Ambient.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
             // Scaling comes after the rotations, so it acts in object space; size 2 doubles every
             // edge about the shape's position.
             OpenGL.glScalef(this.size, this.size, this.size);
@@ -39,10 +39,10 @@ namespace AlviLin
             OpenGL.glRotatef(this.AngleX, 1f, 0f, 0f);
             OpenGL.glRotatef(this.AngleY, 0f, 1f, 0f);
             OpenGL.glRotatef(this.AngleZ, 0f, 0f, 1f);
-            OpenGL.glMateriali(1028, 0x1601, this.Shine);
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1200, Ambient.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1201, Diffuse.getValue());
-            CsGL.OpenGL.GL.glMaterialfv(1028, 0x1202, Specular.getValue());
+            OpenGL.glMateriali(GL.GL_FRONT, GL.GL_SHININESS, this.Shine);
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_AMBIENT, Ambient.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_DIFFUSE, Diffuse.getValue());
+            GL.glMaterialfv(GL.GL_FRONT, GL.GL_SPECULAR, Specular.getValue());
             OpenGL.glScalef(size, size, size);
             GLUT.glutWireTetrahedron();
             OpenGL.glPopMatrix();
