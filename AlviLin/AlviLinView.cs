@@ -108,9 +108,9 @@ namespace AlviLin
             // The 1000.0 factor treats interval as milliseconds, so 45 frames over 1500 ms gives
             // 30. The counter then restarts at zero.
             FPSCount = (int)Math.Round(FPSCount * 1000.0 / interval);
-            int z = FPSCount;
+            int fps = FPSCount;
             FPSCount = 0;
-            return z;
+            return fps;
         }
 
         public virtual void ProcessKeys()

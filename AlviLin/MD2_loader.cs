@@ -80,11 +80,9 @@ namespace AlviLin
 
             // Read the header data and store it in our m_Header member variable
             int myHeaderSize = 68;
-            // Local byte buffer that shadows the field of the same name. The parsed values go into
-            // this.m_Header.
-            byte[] m_Header = new byte[myHeaderSize];
-            m_FilePointer.Read(m_Header, 0, myHeaderSize);
-            this.m_Header.setValue(m_Header);
+            byte[] tabHeader = new byte[myHeaderSize];
+            m_FilePointer.Read(tabHeader, 0, myHeaderSize);
+            this.m_Header.setValue(tabHeader);
 
             // What is the version of the model?  It has better be 8!
             if (this.m_Header.version != 8)
@@ -198,14 +196,14 @@ namespace AlviLin
 
 
             // Next, read in the skin's texture coordinates(UV")
-            byte[]tabBool = new byte[this.m_pTexCoords.Length * 4];
+            byte[]tabTexCoords = new byte[this.m_pTexCoords.Length * 4];
             // Each texture coordinate takes 4 bytes, matching tMd2TexCoord.setValeur.
-            m_FilePointer.Read(tabBool, 0, this.m_pTexCoords.Length * 4);
+            m_FilePointer.Read(tabTexCoords, 0, this.m_pTexCoords.Length * 4);
             int k = 0;
             for (int cpt = 0; cpt < this.m_Header.numTexCoords; cpt++)
             {
                 this.m_pTexCoords[cpt] = new tMd2TexCoord();
-                this.m_pTexCoords[cpt].setValeur(tabBool, ref k);
+                this.m_pTexCoords[cpt].setValeur(tabTexCoords, ref k);
             }
 
             // Move our file pointer to the location in the file that stores our UV Faces
