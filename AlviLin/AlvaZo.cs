@@ -1,10 +1,7 @@
 namespace AlviLin;
 
 using System;
-using System.Linq;
 using CsGL.OpenGL;
-
-using AlviLin;
 
 //Class moteur 3D.
 public class AlvaZo: AlviLinView
@@ -334,7 +331,6 @@ public class AlvaZo: AlviLinView
             for (int whichVertex = 0; whichVertex < 3; whichVertex++)
             {
                 int vertIndex = pHeadFrame.pFaces[j].vertIndex[whichVertex];
-                int coordIndex = pHeadFrame.pFaces[j].coordIndex[whichVertex];
                 // Seeding with the face index gives each face the same pseudo-random texture
                 // coordinate every frame, so the flat tint does not flicker.
                 System.Random r = new System.Random(j);
@@ -371,8 +367,6 @@ public class AlvaZo: AlviLinView
             for (int whichVertex = 0; whichVertex < 3; whichVertex++)
             {
                 int vertIndex = pHeadFrame.pFaces[j].vertIndex[whichVertex];
-                int coordIndex = pHeadFrame.pFaces[j].coordIndex[whichVertex];
-               
 
 
                 Vector3d vPoint1 = pFrame.pVerts[vertIndex];
@@ -457,7 +451,6 @@ public class AlvaZo: AlviLinView
         GL.glPopMatrix();
 
         GL.glPopAttrib();
-        return;
     }
 
 	public void Draw(ref CQuake3BSP map, ref Vector3d vPos)

@@ -68,7 +68,7 @@ namespace AlviLin
             base.OnSizeChanged(e);
 
             Size size = this.Size;
-            double AspectRatio = (double) size.Width / (double) size.Height;
+            double AspectRatio = (double) size.Width / size.Height;
 
             // Setup the viewport
             OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
@@ -159,16 +159,15 @@ namespace AlviLin
         //on rend le nombre de frame selon le temps pour fluidifier le rendu
         public bool AnimateNextFrame(int desiredFrameRate)
         {
-            float ElapsedTime=0;
             int CurrentTime = Environment.TickCount;
             
             // The millisecond difference is taken in int, so it stays exact and stays right when
             // the counter wraps to negative.
-            ElapsedTime = unchecked(CurrentTime - ThelastTime) * 0.001f; 
+            float ElapsedTime = unchecked(CurrentTime - ThelastTime) * 0.001f; 
             
             // ElapsedTime is in seconds; at 60 fps a frame is due once more than about 0.0167 s
             // have passed since the last true.
-            if(ElapsedTime > ((float) 1.0 / desiredFrameRate)) 
+            if(ElapsedTime > 1.0f / desiredFrameRate) 
             {
                 ThelastTime = CurrentTime;
                 return true;

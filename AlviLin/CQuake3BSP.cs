@@ -76,7 +76,7 @@ public class CQuake3BSP
             || BitConverter.ToInt32(header, 4) != 46)
         {
             string tmp = "Invalid file format (not IBSP version 46): " + strFileName;
-            MessageBox.Show(tmp.ToString(),
+            MessageBox.Show(tmp,
                 "Error",
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Warning);

@@ -35,7 +35,7 @@ namespace AlviLin
 			angle2 = 0;
 
 			ptr = GLU.gluNewQuadric();
-			GLU.gluQuadricTexture(ptr, (byte)1);
+			GLU.gluQuadricTexture(ptr, 1);
 			GLU.gluQuadricNormals(ptr, GLU.GLU_SMOOTH);
 		}
 
@@ -54,7 +54,7 @@ namespace AlviLin
 			angle2 = a2;
 
 			ptr = GLU.gluNewQuadric();
-			GLU.gluQuadricTexture(ptr, (byte)1);
+			GLU.gluQuadricTexture(ptr, 1);
 			GLU.gluQuadricNormals(ptr, GLU.GLU_SMOOTH);
 		}
 

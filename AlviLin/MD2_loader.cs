@@ -70,7 +70,7 @@ namespace AlviLin
             {
                 // Display the error message and return false
                 string tmp = "Unable to find the file: " + strFileName;
-                MessageBox.Show(tmp.ToString(),
+                MessageBox.Show(tmp,
                     "Error",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
@@ -89,7 +89,7 @@ namespace AlviLin
             {
                 // Display an error message for bad file format, then stop loading
                 string tmp = "Invalid file format (Version not 8): " + strFileName;
-                MessageBox.Show(tmp.ToString(),
+                MessageBox.Show(tmp,
                     "Error",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
@@ -108,7 +108,7 @@ namespace AlviLin
             {
                 // Display an error message for bad file format, then stop loading
                 string tmp = "Invalid file format (Header values out of range): " + strFileName;
-                MessageBox.Show(tmp.ToString(),
+                MessageBox.Show(tmp,
                     "Error",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
@@ -133,7 +133,7 @@ namespace AlviLin
             }
 
             // An empty strTexture means no material is added, and numOfMaterials stays 0.
-            if (strTexture.ToString().Length > 0)
+            if (strTexture.Length > 0)
             {
                 // Store the texture file name
                 tMaterialInfo texture = new tMaterialInfo();
@@ -256,12 +256,12 @@ namespace AlviLin
                     //Stretch the model based on the scale factors for this frame.
                     //This value is found at the end of the frames header information.
 
-                    pTmpVertices[cpti].vertex[0] = ((float)pFrame.aliasVertices[cpti].vertex[0] * pFrame.scale[0]) + pFrame.translate[0];
+                    pTmpVertices[cpti].vertex[0] = (pFrame.aliasVertices[cpti].vertex[0] * pFrame.scale[0]) + pFrame.translate[0];
                     // File Y and Z are swapped and the new Z is negated. For example, a byte of
                     // 100 with scale 0.5 and translate -10 gives 40. On the Y axis that lands as
                     // vertex[2] = -40.
-                    pTmpVertices[cpti].vertex[2] = -1 * (((float)pFrame.aliasVertices[cpti].vertex[1] * pFrame.scale[1]) + pFrame.translate[1]);
-                    pTmpVertices[cpti].vertex[1] = ((float)pFrame.aliasVertices[cpti].vertex[2] * pFrame.scale[2]) + pFrame.translate[2];
+                    pTmpVertices[cpti].vertex[2] = -1 * ((pFrame.aliasVertices[cpti].vertex[1] * pFrame.scale[1]) + pFrame.translate[1]);
+                    pTmpVertices[cpti].vertex[1] = (pFrame.aliasVertices[cpti].vertex[2] * pFrame.scale[2]) + pFrame.translate[2];
                 }
             }
         }
@@ -420,8 +420,8 @@ namespace AlviLin
                         // Pixel coordinates are normalised by the skin size and V is flipped. For
                         // example, u = 64, v = 64 on a 256x256 skin gives (0.25, 0.75). A zero
                         // skin size gives infinity or NaN rather than an exception.
-                        pObject.pTexVerts[i].setValue((float)this.m_pTexCoords[i].u / (float)this.m_Header.skinWidth,
-                            1.0f - ((float)this.m_pTexCoords[i].v / (float)this.m_Header.skinHeight), 0.0f);  // The 1.0 - v is to flip the texture over
+                        pObject.pTexVerts[i].setValue((float)this.m_pTexCoords[i].u / this.m_Header.skinWidth,
+                            1.0f - ((float)this.m_pTexCoords[i].v / this.m_Header.skinHeight), 0.0f);  // The 1.0 - v is to flip the texture over
                     }
 
                     for (i = 0; i < pObject.numOfFaces; i++)

@@ -102,7 +102,7 @@ namespace AlviLin
 
         public Vector3d normal(Vector3d vec)
         { // donne le vecteur normal entre 2 vecteurs
-            Vector3d cross = new Vector3d(crossProduct(vec));
+            Vector3d cross = crossProduct(vec);
             float magnitude = cross.magnitude();
             // Parallel or zero inputs give a zero cross product; dividing by 1 returns it as the
             // zero vector instead of NaN.
@@ -155,14 +155,9 @@ namespace AlviLin
 
         public float planeDistance(Vector3d Point)
         {
-            float distance = 0;
-
             // With this as a unit plane normal, gives d in n·p + d = 0; normal (0,1,0) and point
             // (3,2,5) give -2.
-            distance = -((X * Point.X)+ (Y * Point.Y)+ (Z * Point.Z)); // on referme le calcul du plane
-            
-            
-            return distance;
+            return -((X * Point.X)+ (Y * Point.Y)+ (Z * Point.Z)); // on referme le calcul du plane
         }
 
         public bool intersectedPlane(Vector3d[] vPoly, Vector3d[] vLine, ref Vector3d vNormal, ref float originDistance)
@@ -262,7 +257,7 @@ namespace AlviLin
         /// </summary>
         public int classifySphere(Vector3d vCenter, Vector3d vNormal, Vector3d vPoint, float radius, ref float distance)
         {
-            float d = (float) vNormal.planeDistance(vPoint);
+            float d = vNormal.planeDistance(vPoint);
         
             distance = vNormal.X * vCenter.X + vNormal.Y * vCenter.Y + vNormal.Z * vCenter.Z + d;
 
@@ -349,10 +344,9 @@ namespace AlviLin
 
         public double angleBetweenVectors(Vector3d Vector2)
         {
-            Vector3d vVector1 = new Vector3d(this);
-            float dotProduct = vVector1.dotProduct(Vector2);    // Get the dot product of the vectors
+            float dotProduct = this.dotProduct(Vector2);    // Get the dot product of the vectors
             
-            float vectorsMagnitude = vVector1.magnitude() * Vector2.magnitude();// Get the product of both of the vectors magnitudes
+            float vectorsMagnitude = this.magnitude() * Vector2.magnitude();// Get the product of both of the vectors magnitudes
 
             // Result is in radians, from 0 to π.
             double angle = Math.Acos(dotProduct / vectorsMagnitude); // Get the angle in radians between the 2 vectors        
@@ -366,7 +360,7 @@ namespace AlviLin
         /// </summary>
         public Vector3d pointOnCurve(Vector3d p2, Vector3d p3, Vector3d p4, float time)
         {
-            float t1 = (float) (1.0 - time);
+            float t1 = 1.0f - time;
             float t1_sq = t1 * t1;
             float t1_cube = t1_sq * t1;
             float time_sq = time * time;

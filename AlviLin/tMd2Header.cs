@@ -234,8 +234,7 @@ namespace AlviLin
 
         private float convertion(byte[] bytes, int index)
         {
-            float x = System.BitConverter.ToSingle(bytes, index);
-            return x;
+            return BitConverter.ToSingle(bytes, index);
         }
     }
 
